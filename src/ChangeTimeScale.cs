@@ -1,0 +1,11 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+/// <summary>
+/// Has no members, so adding it to an object changes nothing.
+/// </summary>
+public class ChangeTimeScale : MonoBehaviour
+{
+
+}

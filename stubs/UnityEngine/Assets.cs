@@ -77,8 +77,9 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>A download that a coroutine can wait for; a failed one leaves text empty.</summary>
-    public class WWW : CustomYieldInstruction
+    /// <summary>A download that a coroutine can wait for; a failed one sets error and leaves text
+    /// empty. Dispose has nothing to release here: the stand-in holds no native buffers.</summary>
+    public class WWW : CustomYieldInstruction, IDisposable
     {
         private readonly UnityWebRequest request;
 
@@ -90,6 +91,8 @@ namespace UnityEngine
         public override bool keepWaiting => !request.isDone;
         public string text => Encoding.UTF8.GetString(request.data);
         public Texture2D texture => Texture2D.FromImage(request.data);
+        public string error => request.error;
+        public void Dispose() { }
     }
 
     /// <summary>The engine's rules: public and [SerializeField] fields, [NonSerialized] left out;
@@ -173,5 +176,7 @@ namespace UnityEngine.Networking
 
         public bool isDone => download.IsCompleted;
         public byte[] data => download.IsCompletedSuccessfully ? download.Result : new byte[0];
+        /// <summary>Null unless the download failed (no answer, an HTTP error status, or the time-out).</summary>
+        public string error => download.IsFaulted ? download.Exception.InnerException.Message : download.IsCanceled ? "Request timeout" : null;
     }
 }

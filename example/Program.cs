@@ -58,7 +58,7 @@ static class Program
             Thread.Sleep(10);
         }
         Sprite poster = window.transform.Find("Poster").GetComponent<Image>().sprite;
-        Console.WriteLine("Window shows \"" + window.transform.Find("Title").GetComponent<Text>().text + "\", poster " + poster.rect.width + "x" + poster.rect.height);
+        Console.WriteLine("Window shows \"" + window.transform.Find("Title").GetComponent<Text>().text + "\", " + (poster == null ? "no poster" : "poster " + poster.rect.width + "x" + poster.rect.height));
         window.transform.Find("Download").GetComponent<Button>().onClick.Invoke();
 
         Console.WriteLine("== Mobile controls");

@@ -56,12 +56,12 @@ public class PromoWindowTests : EngineTest
             {""title"": ""Kept 1"", ""bundleID"": ""com.kept1"", ""pictureName"": ""1.png"", ""minimumAge"": 12},
             {""title"": ""This"", ""bundleID"": ""com.this"", ""pictureName"": ""1.png"", ""minimumAge"": 3},
             {""title"": ""Blank"", ""bundleID"": """", ""pictureName"": ""1.png"", ""minimumAge"": 3},
-            {""title"": ""Kept 2"", ""bundleID"": ""com.kept2"", ""pictureName"": ""2.png"", ""minimumAge"": 3},
+            {""title"": ""Kept 2"", ""bundleID"": ""com.kept2"", ""pictureName"": ""missing.png"", ""minimumAge"": 3},
             {""title"": ""Grown-up"", ""bundleID"": ""com.grownup"", ""pictureName"": ""1.png"", ""minimumAge"": 16}]}";
         byte[] image = File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "Resources/Localization/Images/flag_en.png"));
         using (var server = new LoopbackServer(new Dictionary<string, byte[]>
         {
-            ["/game_data_android.json"] = Encoding.UTF8.GetBytes(list), ["/1.png"] = image, ["/2.png"] = image,
+            ["/game_data_android.json"] = Encoding.UTF8.GetBytes(list), ["/1.png"] = image,
         }))
         {
             Environment.SetEnvironmentVariable("WWW_HOST", server.Url);
@@ -73,6 +73,7 @@ public class PromoWindowTests : EngineTest
         Assert.True(window.gameObject.activeSelf);
         PromoWindowGameData shown = PromoWindowData.Games.Single(game => game.title == title.text);
         Assert.Equal(32, poster.sprite.rect.width);
+        Assert.Null(PromoWindowData.Games[1].sprite);
         button.onClick.Invoke();
         Assert.Contains("OpenURL market://details?id=" + shown.bundleID, log.ToString());
         Assert.Contains("button=Confirm", log.ToString());

@@ -38,10 +38,12 @@ namespace PromoWindow
 
         IEnumerator Start()
         {
-            WWW www = new WWW(PromoWindowData.DownloadUrl);
-            yield return www;
-            // If parsing fails, the exception is logged and Games keeps its previous contents.
-            ParseJsonDataToList(www.text);
+            using (WWW www = new WWW(PromoWindowData.DownloadUrl))
+            {
+                yield return www;
+                // If parsing fails, the exception is logged and Games keeps its previous contents.
+                ParseJsonDataToList(www.text);
+            }
             RemoveUnwantedElementsFromList();
 
             for (int i = 0; i < PromoWindowData.Games.Count; ++i)
@@ -121,10 +123,18 @@ namespace PromoWindow
 
         private IEnumerator DownloadImage(int i)
         {
-            WWW www = new WWW(PromoWindowData.BaseUrl + PromoWindowData.Games[i].pictureName);
-            yield return www;
-            // Uses the whole texture, with a centred pivot and 100 pixels per unit.
-            PromoWindowData.Games[i].sprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), new Vector2(0.5f, 0.5f), 100.0f);
+            using (WWW www = new WWW(PromoWindowData.BaseUrl + PromoWindowData.Games[i].pictureName))
+            {
+                yield return www;
+                // A failed download leaves the game without a poster rather than the error texture.
+                if (string.IsNullOrEmpty(www.error))
+                {
+                    // Each read of www.texture makes a new texture, so it is read once. Uses the whole
+                    // texture, with a centred pivot and 100 pixels per unit.
+                    Texture2D texture = www.texture;
+                    PromoWindowData.Games[i].sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f), 100.0f);
+                }
+            }
         }
     }
 }

@@ -23,6 +23,7 @@ public class PromoWindowTests : EngineTest
     {
         PromoWindowData.Games = new List<PromoWindowGameData>();
         PromoWindowData.showCount = 0;
+        PromoWindowData.CurrentIdx = 0;
     }
 
     /// <summary>The scene: the window (active at start, as it should be) and the download.</summary>

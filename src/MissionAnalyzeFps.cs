@@ -14,10 +14,7 @@ public class MissionAnalyzeFps : MissionAnalyze
     private IEnumerator fpsCounterCor;
 
     private bool isFpsCountEnabled = true;
-    /// <summary>
-    /// Despite its name this waits 0.1 seconds between samples.
-    /// </summary>
-    private WaitForSeconds tenSec = new WaitForSeconds(0.1f);
+    private WaitForSeconds tenthOfSecond = new WaitForSeconds(0.1f);
 
     protected override void Awake()
     {
@@ -57,7 +54,7 @@ public class MissionAnalyzeFps : MissionAnalyze
             {
                 // Average since app start: e.g. 3000 frames over 100 seconds gives 30.
                 fpsAvg = Time.frameCount / Time.time;
-                yield return tenSec;
+                yield return tenthOfSecond;
                 fps = 1f / Time.deltaTime;
                 {
                     // The lowest value is only taken after 8 seconds in the level and while a

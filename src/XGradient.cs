@@ -42,31 +42,30 @@ public class XGradient : BaseMeshEffect
         int fCount = fList.Count;
         if (fCount == 0)
             return;
-        // Despite the names, fTopY ends as the smallest y and fBottomY as the largest.
-        float fTopY = fList[0].position.y;
         float fBottomY = fList[0].position.y;
+        float fTopY = fList[0].position.y;
 
         for (int i = 1; i < fCount; i++)
         {
             float y = fList[i].position.y;
-            if (y > fBottomY)
-            {
-                fBottomY = y;
-            }
-            else if (y < fTopY)
+            if (y > fTopY)
             {
                 fTopY = y;
             }
+            else if (y < fBottomY)
+            {
+                fBottomY = y;
+            }
         }
 
-        float fHeight = fBottomY - fTopY;
+        float fHeight = fTopY - fBottomY;
 
         for (int i = 0; i < fCount; i++)
         {
             UIVertex uiVertex = fList[i];
             // t runs from 0 at the lowest vertex to 1 at the highest: with y from -50 to 50, a
             // vertex at 0 gets 0.5.
-            uiVertex.color = Color32.Lerp(bottomColor, topColor, (uiVertex.position.y - fTopY) / fHeight);
+            uiVertex.color = Color32.Lerp(bottomColor, topColor, (uiVertex.position.y - fBottomY) / fHeight);
             fList[i] = uiVertex;
         }
 

@@ -56,13 +56,11 @@ public class MissionAnalyzeFps : MissionAnalyze
                 fpsAvg = Time.frameCount / Time.time;
                 yield return tenthOfSecond;
                 fps = 1f / Time.deltaTime;
+                // The lowest value is only taken after 8 seconds in the level and while a
+                // mission runs, so load hitches are left out.
+                if (fps < fpsLowest && Time.timeSinceLevelLoad > 8 && MissionManager.missionInProgress)
                 {
-                    // The lowest value is only taken after 8 seconds in the level and while a
-                    // mission runs, so load hitches are left out.
-                    if (fps < fpsLowest && Time.timeSinceLevelLoad > 8 && MissionManager.missionInProgress)
-                    {
-                        fpsLowest = fps;
-                    }
+                    fpsLowest = fps;
                 }
             }
             else

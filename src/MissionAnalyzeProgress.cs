@@ -34,17 +34,16 @@ public class MissionAnalyzeProgress : MissionAnalyze
         int max = MissionManager.missionData.targetAmount;
         int current = max - MissionManager.missionData.targetsLeft;
         // E.g. 7 of 10 targets done gives 70, which falls in 60-80 and reports 60.
-        float temp = (float)current / (float)max * 100f;
+        float percent = (float)current / max * 100f;
 
         // Only 20 to 120 are matched, so anything under 20 percent reports 0 and 100 percent
         // reports 100.
         for (int i = 1; i <= 5; i++)
         {
-            int min = i * 20;
-            int max1 = i + 1;
-            max1 *= 20;
+            int minPercent = i * 20;
+            int maxPercent = (i + 1) * 20;
 
-            if (IsNumberInRange(temp, min, max1))
+            if (IsNumberInRange(percent, minPercent, maxPercent))
             {
                 result = i;
                 break;

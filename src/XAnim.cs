@@ -31,12 +31,7 @@ public class XTweenRotation : XTweener
 
     public override void ObjectType()
     {
-        transform.eulerAngles = new Vector3
-        {
-            x = value.x,
-            y = value.y,
-            z = value.z
-        };
+        transform.eulerAngles = value;
     }
 
     public override void SetStartValue()
@@ -79,12 +74,7 @@ public class XTweenScale : XTweener
 
     public override void ObjectType()
     {
-        transform.localScale = new Vector3
-        {
-            x = value.x,
-            y = value.y,
-            z = value.z
-        };
+        transform.localScale = value;
     }
 
     public override void SetStartValue()
@@ -128,11 +118,7 @@ public class XTweenSize : XTweener
 
     public override void ObjectType()
     {
-        GetComponent<RectTransform>().sizeDelta = new Vector2
-        {
-            x = value.x,
-            y = value.y,
-        };
+        GetComponent<RectTransform>().sizeDelta = value;
     }
 
     public override void SetStartValue()

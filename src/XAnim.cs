@@ -162,9 +162,9 @@ public class XTweenWidth : XTweener
     {
         // sizeDelta is a struct property, so it is copied, edited and written back; assigning .x
         // on the property directly does not compile.
-        var surfaceArea = GetComponent<RectTransform>().sizeDelta;
-        surfaceArea.x = value;
-        GetComponent<RectTransform>().sizeDelta = surfaceArea;
+        var size = GetComponent<RectTransform>().sizeDelta;
+        size.x = value;
+        GetComponent<RectTransform>().sizeDelta = size;
     }
 
 

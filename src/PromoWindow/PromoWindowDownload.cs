@@ -7,8 +7,8 @@ using UnityEngine.Networking;
 namespace PromoWindow
 {
     /// <summary>
-    /// Pormowindow data parsing
-    /// This should be instatiated as soon as possible when starting game
+    /// Promo window data parsing
+    /// This should be instantiated as soon as possible when starting game
     /// </summary>
     public class PromoWindowDownload : MonoBehaviour
     {
